@@ -222,6 +222,15 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                             break;
 
                         case MFLookUpType.Distributor:
+                            ChangeDistributorColumnName(filterTable);
+                            break;
+
+                        case MFLookUpType.SalesChannel:
+                            ChangeSalesChannelColumnName(filterTable);
+                            break;
+
+                        case MFLookUpType.PrincipalBroker:
+                            ChangePrincipalBrokerColumnName(filterTable);
                             break;
 
                         case MFLookUpType.AMC:
