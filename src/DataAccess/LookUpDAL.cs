@@ -7,16 +7,76 @@ using Bralerio.Shared.VMGold.MF;
 namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold.MF
 {
     /// <summary>
-    /// SQL Server data access of the mutual-fund lookups. Each query reads its tables under the
-    /// names and aliases that LookUpBL's Change...ColumnName methods write into the Where parameter.
+    /// Runs the query of a lookup type, with the parameter "Where" ANDed to it
     /// </summary>
-    public class LookUpDAL : ILookUpDAL
+    public abstract class LookUpQueryDAL<TLookUpType>
     {
         /// <summary>
         /// DataLibrary variable object
         /// </summary>
-        DataLib dataLibrary = null;
+        protected DataLib dataLibrary = null;
+        Dictionary<TLookUpType, string> lookUpQueries = null;
 
+        protected LookUpQueryDAL(DataLib dataLib, Dictionary<TLookUpType, string> queries)
+        {
+            this.dataLibrary = dataLib;
+            this.lookUpQueries = queries;
+        }
+
+        public DataTable LookUpData(TLookUpType lookUpType)
+        {
+            return LookUpData(lookUpType, null);
+        }
+
+        public DataTable LookUpData(TLookUpType lookUpType, DBParameters parameters)
+        {
+            try
+            {
+                return this.dataLibrary.ExecuteDataTable(AppendWhere(this.lookUpQueries[lookUpType], parameters), parameters);
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        public DataSet LookUpPageData(TLookUpType lookUpType, DBParameters parameters)
+        {
+            try
+            {
+                return this.dataLibrary.ExecuteDataSet(AppendWhere(this.lookUpQueries[lookUpType], parameters), parameters);
+            }
+            catch
+            {
+                throw;
+            }
+        }
+
+        /// <summary>
+        /// ANDs the parameter "Where" to the query. The business logic writes it for a SQL string
+        /// literal, each quote doubled: that one level is undone here.
+        /// </summary>
+        static string AppendWhere(string query, DBParameters parameters)
+        {
+            string stWhere = "";
+            if (parameters != null && parameters.Item("Where") != null)
+            {
+                stWhere = ("" + parameters.Item("Where").Value).Replace("''", "'");
+            }
+            if (stWhere.Trim() != "")
+            {
+                query = query + " AND (" + stWhere + ")";
+            }
+            return query;
+        }
+    }
+
+    /// <summary>
+    /// SQL Server data access of the mutual-fund lookups. Each query reads its tables under the
+    /// names and aliases that LookUpBL's Change...ColumnName methods write into the Where parameter.
+    /// </summary>
+    public class LookUpDAL : LookUpQueryDAL<MFLookUpType>, ILookUpDAL
+    {
         static readonly Dictionary<MFLookUpType, string> lookUpQueries = new Dictionary<MFLookUpType, string>
         {
             { MFLookUpType.AMC, "SELECT AMCID AS LookUpID, AMCShorName AS LookUpDescription FROM AMC WHERE 1 = 1" },
@@ -38,37 +98,8 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold.MF
         };
 
         public LookUpDAL(DataLib dataLib)
+            : base(dataLib, lookUpQueries)
         {
-            this.dataLibrary = dataLib;
-        }
-
-        public DataTable LookUpData(MFLookUpType lookUpType)
-        {
-            return LookUpData(lookUpType, null);
-        }
-
-        public DataTable LookUpData(MFLookUpType lookUpType, DBParameters parameters)
-        {
-            try
-            {
-                return this.dataLibrary.ExecuteDataTable(AppendWhere(lookUpQueries[lookUpType], parameters), parameters);
-            }
-            catch
-            {
-                throw;
-            }
-        }
-
-        public DataSet LookUpPageData(MFLookUpType lookUpType, DBParameters parameters)
-        {
-            try
-            {
-                return this.dataLibrary.ExecuteDataSet(AppendWhere(lookUpQueries[lookUpType], parameters), parameters);
-            }
-            catch
-            {
-                throw;
-            }
         }
 
         /// <summary>
@@ -87,24 +118,6 @@ namespace Bralerio.AppServices.DataAccess.SQLServerDAL.VMGold.MF
             {
                 throw;
             }
-        }
-
-        /// <summary>
-        /// ANDs the parameter "Where" to the query. The business logic writes it for a SQL string
-        /// literal, each quote doubled: that one level is undone here.
-        /// </summary>
-        internal static string AppendWhere(string query, DBParameters parameters)
-        {
-            string stWhere = "";
-            if (parameters != null && parameters.Item("Where") != null)
-            {
-                stWhere = ("" + parameters.Item("Where").Value).Replace("''", "'");
-            }
-            if (stWhere.Trim() != "")
-            {
-                query = query + " AND (" + stWhere + ")";
-            }
-            return query;
         }
     }
 }
