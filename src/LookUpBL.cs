@@ -378,7 +378,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                         break;
 
                     default:
-                        return stRequiredstring + stDataValue;
+                        return stRequiredstring + "''" + stDataValue + "''";
 
                 }
 
@@ -390,9 +390,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                 {
                     return GetMultipleValuesString(stRequiredstring, "''%", stDataValue, "''");
                 }
-                if (stDataValue == "")  //Blank-''   --Blanks - ''
+                if (stDataValue == "" && filterOperator == FilterOperator.Equal)  //Blank-''   --Blanks - ''
                 {
-                    return "([" + filterCriteriaRow["ColumnDBName"].ToString().Trim() + "] = '''' OR [" + filterCriteriaRow["ColumnDBName"].ToString().Trim() + "] IS NULL ) ";
+                    return "(" + filterCriteriaRow["ColumnDBName"].ToString().Trim() + " = '''' OR " + filterCriteriaRow["ColumnDBName"].ToString().Trim() + " IS NULL ) ";
                 }
                 return GetMultipleValuesString(stRequiredstring, "''", stDataValue, "''");
             }

@@ -282,7 +282,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                          break;
 
                      default:
-                         return stRequiredstring + stDataValue;
+                         return stRequiredstring + "''" + stDataValue + "''";
 
                  }
 
@@ -294,9 +294,9 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                  {
                      return stRequiredstring + "''%" + stDataValue + "''";
                  }
-                 if (stDataValue == "")  //Blank-''   --Blanks - ''
+                 if (stDataValue == "" && filterOperator == FilterOperator.Equal)  //Blank-''   --Blanks - ''
                  {
-                     return "([" + filterCriteriaRow["ColumnDBName"].ToString().Trim() + "] = '''' OR [" + filterCriteriaRow["ColumnDBName"].ToString().Trim() + "] IS NULL ) ";
+                     return "(" + filterCriteriaRow["ColumnDBName"].ToString().Trim() + " = '''' OR " + filterCriteriaRow["ColumnDBName"].ToString().Trim() + " IS NULL ) ";
                  }
                  return stRequiredstring + "''" + stDataValue + "''";
              }

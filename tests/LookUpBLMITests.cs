@@ -35,6 +35,21 @@ namespace Bralerio.Tests
         }
 
         [Fact]
+        public void InsurerFilterValuesStayValues()
+        {
+            LookUpBLMI lookUpBL = new LookUpBLMI { DataLibrary = Open() };
+
+            Assert.Equal(new[] { "SafeGen" }, Column(lookUpBL.LookUpPageData(MILookUpType.Insurer, new DBParameters(),
+                Filters("LookUpID", FilterOperator.Equal, "System.Int32", "2")).Tables[0], "InsuShorName"));
+            Assert.Empty(lookUpBL.LookUpPageData(MILookUpType.Insurer, new DBParameters(),
+                Filters("LookUpID", FilterOperator.Equal, "System.Int32", "0 OR 1 = 1")).Tables[0].Rows);
+            Assert.Empty(lookUpBL.LookUpPageData(MILookUpType.Insurer, new DBParameters(),
+                Filters("InsuShorName", FilterOperator.Equal, "System.String", "")).Tables[0].Rows);
+            Assert.Equal(3, lookUpBL.LookUpPageData(MILookUpType.Insurer, new DBParameters(),
+                Filters("InsuShorName", FilterOperator.NotEqual, "System.String", "")).Tables[0].Rows.Count);
+        }
+
+        [Fact]
         public void AFailureBelowReachesTheCallerAsTheApplicationException()
         {
             LookUpBLMI lookUpBL = new LookUpBLMI();

@@ -105,14 +105,17 @@ namespace Bralerio.Tests
             DataTable amcs = Page(MFLookUpType.AMC, Filters("LookUpDescription", FilterOperator.Equal, Text, ""));
 
             Assert.Equal(new[] { "3" }, Column(amcs, "LookUpID"));
+            Assert.Equal(new[] { "1", "2" },
+                Column(Page(MFLookUpType.AMC, Filters("LookUpDescription", FilterOperator.NotEqual, Text, "")), "LookUpID"));
         }
 
         [Fact]
-        public void ANumberIsComparedAsItIs()
+        public void ANumberIsComparedAsAValue()
         {
             DataTable amcs = Page(MFLookUpType.AMC, Filters("LookUpID", FilterOperator.GreaterThan, "System.Int32", 1));
 
             Assert.Equal(new[] { "2", "3" }, Column(amcs, "LookUpID"));
+            Assert.Empty(Page(MFLookUpType.AMC, Filters("LookUpID", FilterOperator.Equal, "System.Int32", "0 OR 1 = 1")).Rows);
         }
 
         [Fact]
