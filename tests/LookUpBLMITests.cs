@@ -38,15 +38,12 @@ namespace Bralerio.Tests
         public void InsurerFilterValuesStayValues()
         {
             LookUpBLMI lookUpBL = new LookUpBLMI { DataLibrary = Open() };
+            DataTable Page(DataTable filterTable) => lookUpBL.LookUpPageData(MILookUpType.Insurer, new DBParameters(), filterTable).Tables[0];
 
-            Assert.Equal(new[] { "SafeGen" }, Column(lookUpBL.LookUpPageData(MILookUpType.Insurer, new DBParameters(),
-                Filters("LookUpID", FilterOperator.Equal, "System.Int32", "2")).Tables[0], "InsuShorName"));
-            Assert.Empty(lookUpBL.LookUpPageData(MILookUpType.Insurer, new DBParameters(),
-                Filters("LookUpID", FilterOperator.Equal, "System.Int32", "0 OR 1 = 1")).Tables[0].Rows);
-            Assert.Empty(lookUpBL.LookUpPageData(MILookUpType.Insurer, new DBParameters(),
-                Filters("InsuShorName", FilterOperator.Equal, "System.String", "")).Tables[0].Rows);
-            Assert.Equal(3, lookUpBL.LookUpPageData(MILookUpType.Insurer, new DBParameters(),
-                Filters("InsuShorName", FilterOperator.NotEqual, "System.String", "")).Tables[0].Rows.Count);
+            Assert.Equal(new[] { "SafeGen" }, Column(Page(Filters("LookUpID", FilterOperator.Equal, "System.Int32", "2")), "InsuShorName"));
+            Assert.Empty(Page(Filters("LookUpID", FilterOperator.Equal, "System.Int32", "0 OR 1 = 1")).Rows);
+            Assert.Empty(Page(Filters("InsuShorName", FilterOperator.Equal, "System.String", "")).Rows);
+            Assert.Equal(3, Page(Filters("InsuShorName", FilterOperator.NotEqual, "System.String", "")).Rows.Count);
         }
 
         [Fact]
