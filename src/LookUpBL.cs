@@ -81,7 +81,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             
             try
 			{
-                if ((int) lookUpType == (int) MFLookUpType.MagicPlan)
+                if (lookUpType == MFLookUpType.MagicPlan)
                 {
                     parameters = new DBParameters();
                 }
@@ -327,7 +327,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                     }
                     if (i != filterTable.Rows.Count - 1)
                     {
-                        stWhereClause = stWhereClause + stRequiredStr + " AND "; ;
+                        stWhereClause = stWhereClause + stRequiredStr + " AND ";
                     }
                     else
                         stWhereClause = stWhereClause + stRequiredStr;

@@ -99,7 +99,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         public DataSet LookUpPageData(MILookUpType lookUpType, DBParameters parameters, DataTable filterConditionsTable)
         {
             DataSet dataset = null;
-            DBParameter tempDBParam = null;
             string oldString = "";
             string newString = "";
             try
@@ -145,7 +144,6 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
             finally
             {
                 iLookUpDAL = null;
-                tempDBParam = null;
                 filterConditionsTable = null;
                 oldString = "";
                 newString = "";
@@ -234,7 +232,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
 
                     if (i != filterTable.Rows.Count - 1)
                     {
-                        stWhereClause = stWhereClause + stRequiredStr + " AND "; ;
+                        stWhereClause = stWhereClause + stRequiredStr + " AND ";
                     }
                     else
                         stWhereClause = stWhereClause + stRequiredStr;
