@@ -848,7 +848,7 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
         /// if more than 1 value is there then returns columnName like '' abc '' or columName like '' pqr ''
         /// </summary>
         /// <returns></returns>
-        private string GetMultipleValuesString(string columnNameWithOperator, string startSyntaxt, string dataValue, string endSyntax)
+        private string GetMultipleValuesString(string columnNameWithOperator, string startSyntax, string dataValue, string endSyntax)
         {
             string[] tempValuesArray = null;
             string tempValuesString = "";
@@ -858,13 +858,13 @@ namespace Bralerio.AppServices.BusinessLogic.VMGold.MF
                 for (int i = 0; i < tempValuesArray.Length; i++)
                 {
                     if (i == 0)
-                        tempValuesString = columnNameWithOperator + startSyntaxt + tempValuesArray[i].Trim() + endSyntax;
+                        tempValuesString = columnNameWithOperator + startSyntax + tempValuesArray[i].Trim() + endSyntax;
                     else
                     {
                         if (columnNameWithOperator.EndsWith(" <> "))
-                            tempValuesString = tempValuesString + " AND " + columnNameWithOperator + startSyntaxt + tempValuesArray[i].Trim() + endSyntax;
+                            tempValuesString = tempValuesString + " AND " + columnNameWithOperator + startSyntax + tempValuesArray[i].Trim() + endSyntax;
                         else
-                            tempValuesString = tempValuesString + " OR " + columnNameWithOperator + startSyntaxt + tempValuesArray[i].Trim() + endSyntax;
+                            tempValuesString = tempValuesString + " OR " + columnNameWithOperator + startSyntax + tempValuesArray[i].Trim() + endSyntax;
                     }
                 }
 
